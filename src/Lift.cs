@@ -1,0 +1,135 @@
+using UnityEngine;
+
+public class Lift : MonoBehaviour 
+{
+	float yy;
+	public GameObject forks;
+	bool up, down;
+	bool dropped;
+	GameObject[] balses;
+	bool completed;
+	GameObject rightfork, leftfork;
+	bool opening, closing;
+	float _xx, xx;
+	// Use this for initialization
+	void Start () 
+	{
+		// yy starts at -0.8, below the -0.7 floor where lowering stops.
+		yy = -0.8f;
+		rightfork = GameObject.Find ("right_fork");
+		leftfork = GameObject.Find ("left_frok");
+
+		_xx = -0.95f;
+		xx = 0.95f;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Opening steps _xx and xx by 0.1 per frame out to ±0.95; closing steps them back to ±0.8.
+		if (opening) 
+		{
+			if(_xx > -0.95f)
+				_xx-=0.1f;
+			if(xx < 0.95f)
+				xx+=0.1f;
+		}
+
+		if (closing) 
+		{
+			if(_xx < -0.8f)
+				_xx+=0.1f;
+			if(xx > 0.8f)
+				xx-=0.1f;
+		}
+
+		balses = GameObject.FindGameObjectsWithTag ("loaded");
+		// completed makes this fire once: three bales tagged "loaded" end the level with code 1
+		// after 1.5 seconds.
+		if (balses.Length == 3 && !completed) 
+		{
+			completed = true;
+			Invoke ("gameOver", 1.5f);
+		}
+
+		// Forks use last frame's yy before stepping it by 0.025 toward 1 (up) or -0.7 (down).
+		forks.transform.localPosition = new Vector3 (0, yy, 1.22f);
+		if (up) 		
+			if(yy < 1)
+				yy+= .025f;
+					
+		if (down)	
+			if(yy > -0.7f)
+				yy-=0.025f;
+	}
+
+	void OnCollisionStay (Collision collisionInfo) 
+	{
+		foreach (ContactPoint contact in collisionInfo.contacts) 
+		{
+			// Silage touching the lift collider is retagged "lift".
+			if (contact.thisCollider.tag == "lift" && contact.otherCollider.tag == "silage") 
+			{
+				contact.otherCollider.transform.gameObject.tag = "lift";
+			}
+		}
+	}
+
+	public void moveUp()
+	{
+		up = true;
+		down = false;
+	}
+	public void moveDwon()
+	{
+		up = false;
+		down = true;
+	}
+	public void stop()
+	{
+		up = false;
+		down = false;
+	}
+
+	void OnTriggerStay(Collider entered)
+	{
+		// dropped keeps the fork collider switch to once per stay, undone on exit.
+		if (!dropped && tag == "lift") 
+		{
+			dropped = true;
+			forks.GetComponent<BoxCollider>().enabled = false;
+
+		}
+	}
+
+	void OnTriggerExit(Collider entered)
+	{
+		if (dropped && tag == "lift") 
+		{
+			dropped = false;
+			Debug.Log (dropped);
+			forks.GetComponent<BoxCollider>().enabled = true;
+		}
+	}
+
+	void gameOver()
+	{
+		GameObject.Find ("Main Camera").SendMessage ("GameOverMessage", 1);
+	}
+
+	public void open()
+	{
+		opening = true;
+		closing = false;
+	}
+	public void close()
+	{
+		opening = false;
+		closing = true;
+	}
+	public void normal()
+	{
+		opening = false;
+		closing = false;
+	}
+}
