@@ -130,14 +130,14 @@ public class GunSelection : MonoBehaviour {
 	void CheckLocked (int current)
 	{
 		
-		// Needs strictly more score than the price. With 3000 saved and a price of 3000 the
-		// purchase fails. Index 0 is never bought.
-		if(Totalscore> gunPoints[current] && current >0)
+		// Needs at least the price in score. Index 0 is never bought.
+		if(Totalscore>= gunPoints[current] && current >0)
 		{
 			IscurrentGunLocked= false ;
 			// Deducts from the stored score, then reloads the cached total from it so both match.
 			PlayerPrefs.SetInt ("Score",PlayerPrefs.GetInt("Score") - gunPoints[current]);
 			Totalscore = PlayerPrefs.GetInt ("Score");
+			CashyouHave.text = Totalscore.ToString();
 			PlayerPrefs.SetInt ("Car" + temp, 1);
 			PlayerPrefs.SetString ("GunName",Guns [Currentindex].name);
 			

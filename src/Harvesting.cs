@@ -75,8 +75,8 @@ public class Harvesting : MonoBehaviour {
 		//everytime maizePlants.Length is executed this plant object will dissapear
 		triggered.gameObject.SetActive(false);
 		counter++;
-		// The bale appears at 100 plants and is released at 200. The counter then resets, so each
-		// bale takes 200 plants.
+		// The bale appears at 100 plants and is released at 200. The counter and the slide then
+		// reset, so each bale takes 200 plants and slides out from the start.
 		if(counter ==100)
 		{
 			bales[number].SetActive(true);
@@ -84,6 +84,8 @@ public class Harvesting : MonoBehaviour {
 		if(counter==200){
 			create = true;
 			counter=0;
+			xx = 0;
+			yy = 0;
 		}
 	}
 	

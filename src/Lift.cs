@@ -27,6 +27,7 @@ public class Lift : MonoBehaviour
 	void Update () 
 	{
 		// Opening steps _xx and xx by 0.1 per frame out to ±0.95; closing steps them back to ±0.8.
+		// xx is the right fork's local x, _xx the left one's.
 		if (opening) 
 		{
 			if(_xx > -0.95f)
@@ -42,6 +43,9 @@ public class Lift : MonoBehaviour
 			if(xx > 0.8f)
 				xx-=0.1f;
 		}
+		Vector3 right = rightfork.transform.localPosition, left = leftfork.transform.localPosition;
+		rightfork.transform.localPosition = new Vector3 (xx, right.y, right.z);
+		leftfork.transform.localPosition = new Vector3 (_xx, left.y, left.z);
 
 		balses = GameObject.FindGameObjectsWithTag ("loaded");
 		// completed makes this fire once: three bales tagged "loaded" end the level with code 1
