@@ -97,8 +97,9 @@ public class Lift : MonoBehaviour
 
 	void OnTriggerStay(Collider entered)
 	{
-		// dropped keeps the fork collider switch to once per stay, undone on exit.
-		if (!dropped && tag == "lift") 
+		// Silage on the lift (retagged "lift") staying in the trigger switches the fork collider off,
+		// once per stay; its exit switches it back on.
+		if (!dropped && entered.tag == "lift") 
 		{
 			dropped = true;
 			forks.GetComponent<BoxCollider>().enabled = false;
@@ -108,7 +109,7 @@ public class Lift : MonoBehaviour
 
 	void OnTriggerExit(Collider entered)
 	{
-		if (dropped && tag == "lift") 
+		if (dropped && entered.tag == "lift") 
 		{
 			dropped = false;
 			Debug.Log (dropped);

@@ -83,6 +83,7 @@ public class LevelTests : SceneTest
 		Transform right = new GameObject("right_fork").transform, left = new GameObject("left_frok").transform;
 		Lift lift = Tagged<Lift>("lift");
 		lift.forks = new GameObject("Forks");
+		BoxCollider forkCollider = lift.forks.AddComponent<BoxCollider>();
 		lift.moveUp();
 		Engine.Frames(100);
 		Assert.InRange(lift.forks.transform.localPosition.y, 1f, 1.03f);
@@ -108,6 +109,14 @@ public class LevelTests : SceneTest
 		ContactPoint contact = new ContactPoint { thisCollider = lift.gameObject.AddComponent<BoxCollider>(), otherCollider = silage };
 		lift.gameObject.SendMessage("OnCollisionStay", new Collision { contacts = new[] { contact } });
 		Assert.Equal("lift", silage.tag);
+		Collider ground = new GameObject("Ground").AddComponent<BoxCollider>();
+		lift.gameObject.SendMessage("OnTriggerStay", ground);
+		Assert.True(forkCollider.enabled);
+		lift.gameObject.SendMessage("OnTriggerStay", silage);
+		lift.gameObject.SendMessage("OnTriggerExit", ground);
+		Assert.False(forkCollider.enabled);
+		lift.gameObject.SendMessage("OnTriggerExit", silage);
+		Assert.True(forkCollider.enabled);
 
 		for (int i = 0; i < 3; i++)
 			Tagged<Rigidbody>("loaded");
