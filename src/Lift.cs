@@ -2,69 +2,69 @@ using UnityEngine;
 
 public class Lift : MonoBehaviour 
 {
-	float yy;
+	float forkHeight;
 	public GameObject forks;
 	bool up, down;
 	bool dropped;
-	GameObject[] balses;
+	GameObject[] loadedBales;
 	bool completed;
 	GameObject rightfork, leftfork;
 	bool opening, closing;
-	float _xx, xx;
+	float leftForkX, rightForkX;
 	// Use this for initialization
 	void Start () 
 	{
-		// yy starts at -0.8, below the -0.7 floor where lowering stops.
-		yy = -0.8f;
+		// forkHeight starts at -0.8, below the -0.7 floor where lowering stops.
+		forkHeight = -0.8f;
 		rightfork = GameObject.Find ("right_fork");
 		leftfork = GameObject.Find ("left_frok");
 
-		_xx = -0.95f;
-		xx = 0.95f;
+		leftForkX = -0.95f;
+		rightForkX = 0.95f;
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		// Opening steps _xx and xx by 0.1 per frame out to ±0.95; closing steps them back to ±0.8.
-		// xx is the right fork's local x, _xx the left one's.
+		// Opening steps leftForkX and rightForkX by 0.1 per frame out to ±0.95; closing steps them back
+		// to ±0.8.
 		if (opening) 
 		{
-			if(_xx > -0.95f)
-				_xx-=0.1f;
-			if(xx < 0.95f)
-				xx+=0.1f;
+			if(leftForkX > -0.95f)
+				leftForkX-=0.1f;
+			if(rightForkX < 0.95f)
+				rightForkX+=0.1f;
 		}
 
 		if (closing) 
 		{
-			if(_xx < -0.8f)
-				_xx+=0.1f;
-			if(xx > 0.8f)
-				xx-=0.1f;
+			if(leftForkX < -0.8f)
+				leftForkX+=0.1f;
+			if(rightForkX > 0.8f)
+				rightForkX-=0.1f;
 		}
 		Vector3 right = rightfork.transform.localPosition, left = leftfork.transform.localPosition;
-		rightfork.transform.localPosition = new Vector3 (xx, right.y, right.z);
-		leftfork.transform.localPosition = new Vector3 (_xx, left.y, left.z);
+		rightfork.transform.localPosition = new Vector3 (rightForkX, right.y, right.z);
+		leftfork.transform.localPosition = new Vector3 (leftForkX, left.y, left.z);
 
-		balses = GameObject.FindGameObjectsWithTag ("loaded");
+		loadedBales = GameObject.FindGameObjectsWithTag ("loaded");
 		// completed makes this fire once: three bales tagged "loaded" end the level with code 1
 		// after 1.5 seconds.
-		if (balses.Length == 3 && !completed) 
+		if (loadedBales.Length == 3 && !completed) 
 		{
 			completed = true;
 			Invoke ("gameOver", 1.5f);
 		}
 
-		// Forks use last frame's yy before stepping it by 0.025 toward 1 (up) or -0.7 (down).
-		forks.transform.localPosition = new Vector3 (0, yy, 1.22f);
+		// Forks use last frame's forkHeight before stepping it by 0.025 toward 1 (up) or -0.7 (down).
+		forks.transform.localPosition = new Vector3 (0, forkHeight, 1.22f);
 		if (up) 		
-			if(yy < 1)
-				yy+= .025f;
+			if(forkHeight < 1)
+				forkHeight+= .025f;
 					
 		if (down)	
-			if(yy > -0.7f)
-				yy-=0.025f;
+			if(forkHeight > -0.7f)
+				forkHeight-=0.025f;
 	}
 
 	void OnCollisionStay (Collision collisionInfo) 
@@ -74,7 +74,7 @@ public class Lift : MonoBehaviour
 			// Silage touching the lift collider is retagged "lift".
 			if (contact.thisCollider.tag == "lift" && contact.otherCollider.tag == "silage") 
 			{
-				contact.otherCollider.transform.gameObject.tag = "lift";
+				contact.otherCollider.gameObject.tag = "lift";
 			}
 		}
 	}
