@@ -10,13 +10,13 @@ public class Harvesting : MonoBehaviour {
 		private GameObject [] maizePlants;
 		int counter;
 		public GameObject[] bales;
-		int number;
-		bool create;
-		float xx;
-		float yy;
+		int baleIndex;
+		bool sliding;
+		float baleX;
+		float baleY;
 	// Use this for initialization
 	void Start () {
-		number = 0;
+		baleIndex = 0;
 	}
 	
 	// Update is called once per frame
@@ -35,24 +35,24 @@ public class Harvesting : MonoBehaviour {
 
 
 		// The bale slides 0.2 per frame until x reaches -2.5, then it gets physics and is
-		// detached. number then points at the next bale.
-		if (create) 
+		// detached. baleIndex then points at the next bale.
+		if (sliding) 
 		{
-			if(xx>-2.5f)
+			if(baleX>-2.5f)
 			{
-				xx-=0.2f;
-				bales[number].transform.localPosition = new Vector3(xx,yy,-2.87f);
+				baleX-=0.2f;
+				bales[baleIndex].transform.localPosition = new Vector3(baleX,baleY,-2.87f);
 			}
 			else{
-				bales[number].gameObject.AddComponent<Rigidbody>();
-				bales[number].transform.parent = null;
-				create = false;
-				number++;
+				bales[baleIndex].AddComponent<Rigidbody>();
+				bales[baleIndex].transform.parent = null;
+				sliding = false;
+				baleIndex++;
 			}
 
-			if(yy<2.0f)
+			if(baleY<2.0f)
 			{
-				yy+=0.2f;
+				baleY+=0.2f;
 			}
 		}
 	}
@@ -79,13 +79,13 @@ public class Harvesting : MonoBehaviour {
 		// reset, so each bale takes 200 plants and slides out from the start.
 		if(counter ==100)
 		{
-			bales[number].SetActive(true);
+			bales[baleIndex].SetActive(true);
 		}
 		if(counter==200){
-			create = true;
+			sliding = true;
 			counter=0;
-			xx = 0;
-			yy = 0;
+			baleX = 0;
+			baleY = 0;
 		}
 	}
 	
