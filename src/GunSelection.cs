@@ -20,7 +20,7 @@ public class GunSelection : MonoBehaviour {
 	private bool IscurrentGunLocked;
 	private int Totalscore;
 	private int[] gunPoints;
-	private int temp;
+	private int buyIndex;
 	private float size;
 	
 	public AudioClip buttonClick;
@@ -37,7 +37,7 @@ public class GunSelection : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		temp = 0;   
+		buyIndex = 0;   
 		Time.timeScale = 1;    
 		Totalscore = PlayerPrefs.GetInt ("Score");
 		// Prices by index. Index 0 costs 0 and Start marks it as owned.
@@ -46,8 +46,8 @@ public class GunSelection : MonoBehaviour {
 		Currentindex=0;
 
 		CarPrice.text = gunPoints [Currentindex].ToString ();
-		// temp is 0 here, so vehicle 0 is always unlocked.
-		PlayerPrefs.SetInt ("Car" + temp, 1);
+		// buyIndex is 0 here, so vehicle 0 is always unlocked.
+		PlayerPrefs.SetInt ("Car" + buyIndex, 1);
 		PlayerPrefs.SetInt ("Gun Pass",0);
 		PlayerPrefs.SetInt ("myCar",Currentindex);
 		PlayerPrefs.SetString ("GunName",Guns [Currentindex].name);
@@ -85,8 +85,8 @@ public class GunSelection : MonoBehaviour {
 			Specs[Currentindex].SetActive(true);
 			if(Currentindex>0)
 			{
-				// temp follows Currentindex, and BuyButton uses it to pick which vehicle to buy.
-				temp = Currentindex;
+				// buyIndex follows Currentindex, and BuyButton uses it to pick which vehicle to buy.
+				buyIndex = Currentindex;
 			}
 		}
 	}
@@ -105,7 +105,7 @@ public class GunSelection : MonoBehaviour {
 			PlayerPrefs.SetString ("GunName",Guns [Currentindex].name);
 			PlayerPrefs.SetInt ("myCar",Currentindex);
 			Specs[Currentindex].SetActive(true);
-			temp = Currentindex;
+			buyIndex = Currentindex;
 		}
 	}
 	
@@ -124,7 +124,7 @@ public class GunSelection : MonoBehaviour {
 
 	public void BuyButton(){
 		GetComponent<AudioSource> ().PlayOneShot (buttonClick);
-		CheckLocked (temp);
+		CheckLocked (buyIndex);
 	}
 	
 	void CheckLocked (int current)
@@ -138,7 +138,7 @@ public class GunSelection : MonoBehaviour {
 			PlayerPrefs.SetInt ("Score",PlayerPrefs.GetInt("Score") - gunPoints[current]);
 			Totalscore = PlayerPrefs.GetInt ("Score");
 			CashyouHave.text = Totalscore.ToString();
-			PlayerPrefs.SetInt ("Car" + temp, 1);
+			PlayerPrefs.SetInt ("Car" + buyIndex, 1);
 			PlayerPrefs.SetString ("GunName",Guns [Currentindex].name);
 			
 			PlayerPrefs.SetInt ("myCar", Currentindex);
