@@ -26,7 +26,7 @@ public class Drive : MonoBehaviour {
 	public bool isBuldoser;
 	public bool changeCamera;
 	void Start () {
-		MakeRefrences(transform.gameObject);
+		MakeRefrences(gameObject);
 	}
 	
 	// Update is called once per frame
@@ -40,37 +40,18 @@ public class Drive : MonoBehaviour {
 	//make all refrences
 	public void MakeRefrences(GameObject Carselected)
 	{
-		{
-			// Each button gets a PointerDown action and a PointerUp action, so holding the button
-			// drives and lifting it stops.
-			ConfigureButtons action = Carselected.GetComponent<EVP.VehicleStandardInput>().Racepressed;
-			EventTriggerType type = EventTriggerType.PointerDown;
-			ConfigureButtonEvent(controls.Race,action,type);
+		// Each button gets a PointerDown action and a PointerUp action, so holding the button
+		// drives and lifting it stops.
+		ConfigureButtonEvent(controls.Race,Carselected.GetComponent<EVP.VehicleStandardInput>().Racepressed,EventTriggerType.PointerDown);
+		ConfigureButtonEvent(controls.Race,Carselected.GetComponent<EVP.VehicleStandardInput>().Reset,EventTriggerType.PointerUp);
 
-			ConfigureButtons action1 = Carselected.GetComponent<EVP.VehicleStandardInput>().Reset;
-			EventTriggerType type1 =  EventTriggerType.PointerUp;
-			ConfigureButtonEvent(controls.Race,action1,type1);
-		}
-		{
-			// Reverse also uses Reset on release, the same as Race, so releasing either one clears
-			// the drive input.
-			ConfigureButtons action = Carselected.GetComponent<EVP.VehicleStandardInput>().Reset;
-			EventTriggerType type = EventTriggerType.PointerUp;
-			ConfigureButtonEvent(controls.Reverse,action,type);
+		// Reverse also uses Reset on release, the same as Race, so releasing either one clears
+		// the drive input.
+		ConfigureButtonEvent(controls.Reverse,Carselected.GetComponent<EVP.VehicleStandardInput>().Reset,EventTriggerType.PointerUp);
+		ConfigureButtonEvent(controls.Reverse,Carselected.GetComponent<EVP.VehicleStandardInput>().Reverseepressed,EventTriggerType.PointerDown);
 
-			ConfigureButtons action1 = Carselected.GetComponent<EVP.VehicleStandardInput>().Reverseepressed;
-			EventTriggerType type1 =  EventTriggerType.PointerDown;
-			ConfigureButtonEvent(controls.Reverse,action1,type1);
-		}
-		{
-			ConfigureButtons action = Carselected.GetComponent<EVP.VehicleStandardInput>().handBrakePulled;
-			EventTriggerType type = EventTriggerType.PointerDown;
-			ConfigureButtonEvent(controls.handBrake,action,type);
-			
-			ConfigureButtons action1 = Carselected.GetComponent<EVP.VehicleStandardInput>().handBrakeReleased;
-			EventTriggerType type1 =  EventTriggerType.PointerUp;
-			ConfigureButtonEvent(controls.handBrake,action1,type1);
-		}
+		ConfigureButtonEvent(controls.handBrake,Carselected.GetComponent<EVP.VehicleStandardInput>().handBrakePulled,EventTriggerType.PointerDown);
+		ConfigureButtonEvent(controls.handBrake,Carselected.GetComponent<EVP.VehicleStandardInput>().handBrakeReleased,EventTriggerType.PointerUp);
 
 	}
 
