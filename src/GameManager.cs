@@ -32,8 +32,8 @@ public class GameManager : MonoBehaviour {
 	public void Receivemessage(bool gameover, System.Type t){
 		if (gameover) {
 			transform.GetComponent<GameController>().GameOverMessage(1);
-			Dumper.GetComponent<AudioSource>().GetComponent<AudioSource>().Stop();
-			Excuvator.GetComponent<AudioSource>().GetComponent<AudioSource>().Stop();
+			Dumper.GetComponent<AudioSource>().Stop();
+			Excuvator.GetComponent<AudioSource>().Stop();
 		} else if (t == typeof(Scoob)) {
 			DumperControls.SetActive (true);
 			ExcuvatorControls.SetActive (false);
@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour {
 			dumperparking.SetActive(true);
 			// Targets must hold at least two entries; index 1 is the camera target used after the
 			// handover.
-			transform.GetComponent<SmoothFollow>().SetTarget(Targets[1].transform);
+			transform.GetComponent<SmoothFollow>().SetTarget(Targets[1]);
 		}
 	}
 
